@@ -51,7 +51,7 @@ namespace MP3Cleaner
 
             // The log is named after the last path segment, written relative to the working
             // directory and overwritten each run.
-            string outputFileName = dirName.Substring( (dirName.LastIndexOf("\\") + 1) );
+            string outputFileName = dirName.Substring( (dirName.LastIndexOf(Path.DirectorySeparatorChar) + 1) );
             outputFileName = "output_" + outputFileName + ".txt";
             StreamWriter sw = new StreamWriter( outputFileName, false );
 			

@@ -17,9 +17,9 @@ namespace MP3Cleaner
 		{
 			MP3File mFile = new MP3File();
 
-			// The path is split at its last backslash, so it must contain one.
-			string fName = FileFullPath.Substring(FileFullPath.LastIndexOf("\\")+1);
-			string pName = FileFullPath.Substring(0,FileFullPath.LastIndexOf("\\"));
+			// The path is split at its last directory separator, so it must contain one.
+			string fName = FileFullPath.Substring(FileFullPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1);
+			string pName = FileFullPath.Substring(0,FileFullPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
 			Shell32.Shell shell = new Shell32.ShellClass();
 			Shell32.Folder folder = shell.NameSpace(pName);
