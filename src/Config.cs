@@ -23,6 +23,9 @@ namespace MP3Cleaner
       private string dirName;
       private int mcPercentSimilar;
 
+      // Not kept in config.cfg, like the radio buttons it comes from.
+      private bool notifyOnly;
+
       public Config()
       {
       }
@@ -262,6 +265,21 @@ namespace MP3Cleaner
          set
          {
             doSimilar = value;
+         }
+      }
+
+      /// <summary>
+      /// On Match Notify Only: the scan logs and counts each match but deletes nothing.
+      /// </summary>
+      public bool NotifyOnly
+      {
+         get
+         {
+            return notifyOnly;
+         }
+         set
+         {
+            notifyOnly = value;
          }
       }
 

@@ -400,8 +400,8 @@ namespace MP3Cleaner
       [STAThread]
       static void Main()
       {
-         // The process ends when this form closes. A scan thread that is still running can keep it
-         // alive, because that thread is not a background thread.
+         // The process ends when this form closes, and a running scan with it: the scan's thread is
+         // a background thread, as its calls into the status window need this form's message loop.
          Application.Run(new GUI());
       }
 
@@ -481,8 +481,8 @@ namespace MP3Cleaner
          // Create Threaded iCleaner
          //
                        System.Threading.ThreadStart ats = new System.Threading.ThreadStart(s.Run);
-                       // Not marked as a background thread, so closing the form does not stop a
-                       // running scan.
+                       // This thread only starts the scan's own background thread, so closing the
+                       // form stops a running scan.
                        System.Threading.Thread t = new System.Threading.Thread(ats);
 
                    t.Start();
@@ -519,6 +519,7 @@ namespace MP3Cleaner
          MyConfig.MatchSimilar = cbSimilarFileNames.Checked;
 
          MyConfig.DirName = tbDirectory.Text;
+         MyConfig.NotifyOnly = rbPrompOnly.Checked;
 
          return MyConfig;
       }

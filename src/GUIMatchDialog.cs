@@ -186,7 +186,8 @@ namespace MP3Cleaner
 		}
 
 		/// <summary>
-		/// Passed straight back to the scan as its action code: 1, 2 or -1.
+		/// Passed straight back to the scan as its action code: 2 deletes file 1, the scan's outer
+		/// file; 1 deletes file 2, the inner one; -1 deletes neither.
 		/// </summary>
 		public int GetResult()
 		{
@@ -195,12 +196,12 @@ namespace MP3Cleaner
 
 		private void btDel1_Click(object sender, System.EventArgs e)
 		{
-			Result = 1;
+			Result = 2;
 		}
 
 		private void btDel2_Click(object sender, System.EventArgs e)
 		{
-			Result = 2;
+			Result = 1;
 		}
 
 		private void btDelNone_Click(object sender, System.EventArgs e)

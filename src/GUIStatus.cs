@@ -103,8 +103,8 @@ namespace MP3Cleaner
 		}
 
 		/// <summary>
-		/// The scan runs on a new thread, so the progress, status and done calls and the match
-		/// dialog all come from that thread, not the one that created this form.
+		/// The scan runs on a new thread; its progress, status and done calls and the match dialog
+		/// are run through OnFormThread on the thread that created this form.
 		/// </summary>
 		public void Run()
 		{
@@ -114,13 +114,36 @@ namespace MP3Cleaner
 				new System.Threading.ThreadStart(MyMP3Cleaner.Run);
 			System.Threading.Thread myMP3CleanerThread =           // Create thread and name it.
 				new System.Threading.Thread(myMP3CleanerTreadStart);
+			myMP3CleanerThread.IsBackground = true;    // So it ends with the program
 			myMP3CleanerThread.Start();                // Start the thread
 
 		}
 
+		/// <summary>
+		/// Runs a call of the scan on the thread that created this form, which Windows Forms
+		/// needs; once the form is closed, the call is dropped.
+		/// </summary>
+		internal void OnFormThread( MethodInvoker call )
+		{
+			try
+			{
+				if( InvokeRequired )
+					Invoke( new MethodInvoker( delegate { OnFormThread( call ); } ) );
+				else if( !IsDisposed )
+					call();
+			}
+			catch( InvalidOperationException )
+			{
+				// The form was closed before the call could be handed to its thread.
+			}
+		}
+
 		public void SetProgressRange( int maxValue )
 		{
-			this.pbProgress.Maximum = maxValue;
+			OnFormThread( delegate
+			{
+				this.pbProgress.Maximum = maxValue;
+			} );
 		}
 
 		/// <summary>
@@ -129,23 +152,32 @@ namespace MP3Cleaner
 		/// </summary>
 		public void StepProgress()
 		{
-			this.pbProgress.Value += 1;
+			OnFormThread( delegate
+			{
+				this.pbProgress.Value += 1;
+			} );
 		}
 
 		public void SetStatusInfo( string status )
 		{
-			this.tbStatus.Text = status;
+			OnFormThread( delegate
+			{
+				this.tbStatus.Text = status;
+			} );
 		}
 		public void SetDone( int totalFiles, int totalMatches, int totalTime )
 		{
-			this.tbStatus.Text = "All Done" +
-				"\r\n\r\n" +
-				"Total Files: " + totalFiles + "\r\n" +
-				"Matches Found: " + totalMatches + "\r\n" +
-				"Total Time: " + totalTime + " (s)\r\n";
-			this.btCancel.Text = "OK";
-			// Fills the bar even when a cancel or skipped deleted files left it short.
-			this.pbProgress.Value = this.pbProgress.Maximum;
+			OnFormThread( delegate
+			{
+				this.tbStatus.Text = "All Done" +
+					"\r\n\r\n" +
+					"Total Files: " + totalFiles + "\r\n" +
+					"Matches Found: " + totalMatches + "\r\n" +
+					"Total Time: " + totalTime + " (s)\r\n";
+				this.btCancel.Text = "OK";
+				// Fills the bar even when a cancel or skipped deleted files left it short.
+				this.pbProgress.Value = this.pbProgress.Maximum;
+			} );
 		}
 
 		private void btCancel_Click(object sender, System.EventArgs e)

@@ -90,6 +90,18 @@ namespace MP3Cleaner
 
 					// 0 means no match and -1 means keep both; neither deletes anything.
 					action = CompareFiles( first, second );
+
+					// Notify-only logs and counts the match, and both files stay.
+					if( MyConfig.NotifyOnly && 0 < action )
+					{
+						sw.WriteLine( "============================" );
+						sw.WriteLine( first );
+						sw.WriteLine( "Matches---------------------" );
+						sw.WriteLine( second );
+						sw.WriteLine( "============================\r\n" );
+						totalM ++;
+						continue;
+					}
 					
 					// 2 deletes the outer file, so the inner loop must stop: every further
 					// comparison would be against a file that is gone.
@@ -129,45 +141,54 @@ namespace MP3Cleaner
             
 		}
 
+        /// <summary>
+        /// The dialog is shown on the status window's thread; -1, keep both, where it is closed
+        /// or the status window is gone.
+        /// </summary>
         private int GetUserInputOnMatch( MP3File first, MP3File second, string matchStr )
         {
-	        GUIMatchDialog diag = new GUIMatchDialog();
-            diag.SetFile1( first.ToString() );
-	        diag.SetFile2( second.ToString() );
-            diag.SetMatchTypeDesc( matchStr );
-	        if( System.Windows.Forms.DialogResult.OK == diag.ShowDialog() )
-		        return diag.GetResult();
-	        return -1;
+            int result = -1;
+            MyGUIStatus.OnFormThread( delegate
+            {
+	            GUIMatchDialog diag = new GUIMatchDialog();
+                diag.SetFile1( first.ToString() );
+	            diag.SetFile2( second.ToString() );
+                diag.SetMatchTypeDesc( matchStr );
+	            if( System.Windows.Forms.DialogResult.OK == diag.ShowDialog() )
+		            result = diag.GetResult();
+            } );
+	        return result;
         }
 
 			/// <summary>
-			/// Rules run in this order and the first match decides, so a pair matching by name
-			/// never reaches the size rule. Each config flag chooses asking over acting at once.
+			/// Rules run in this order, each only where its Match setting is on, and the first match
+			/// decides, so a pair matching by name never reaches the size rule. Each DelPrompt flag
+			/// chooses asking over acting at once.
 			/// </summary>
 			int CompareFiles( MP3File first, MP3File second )
 			{
 				int retVal = 0;
-				if( -1 != (retVal = CompareFileName( first, second )) )
+				if( MyConfig.MatchFileName && -1 != (retVal = CompareFileName( first, second )) )
 					if( MyConfig.DelPromptFileName )
 						return GetUserInputOnMatch( first, second, "Match found on the filename" );
 					else
 						return retVal;
-				if( -1 != (retVal = CompareFileSize( first, second )) )
+				if( MyConfig.MatchFileSize && -1 != (retVal = CompareFileSize( first, second )) )
 					if( MyConfig.DelPromptFileSize )
 						return GetUserInputOnMatch( first, second, "Match found on the filesize" );
 					else
 						return retVal;
-				if( -1 != (retVal = CompareSongTitle( first, second )) )
+				if( MyConfig.MatchSongTitle && -1 != (retVal = CompareSongTitle( first, second )) )
 					if( MyConfig.DelPromptSongTitle )
 						return GetUserInputOnMatch( first, second, "Match found on the song title" );
 					else
 						return retVal;
-				if( -1 != (retVal = CompareAlbumTrack( first, second )) )
+				if( MyConfig.MatchAlbumTrack && -1 != (retVal = CompareAlbumTrack( first, second )) )
 					if( MyConfig.DelPromptAlbumTrack )
 						return GetUserInputOnMatch( first, second, "Match found on album and track" );
 					else
 						return retVal;
-				if( -1 != (retVal = CompareSimilarFileNames( first, second )) )
+				if( MyConfig.MatchSimilar && -1 != (retVal = CompareSimilarFileNames( first, second )) )
 					if( MyConfig.DelPromptSimilar )
 						return GetUserInputOnMatch( first, second, "Match found on similar file names" );
 					else
@@ -246,8 +267,9 @@ namespace MP3Cleaner
 
 		/// <summary>
 		/// Words of the first name are searched in the second in order, each search starting after
-		/// the previous hit. Score is hits times 100 over the longer word count, in integer math: 4
-		/// hits of 6 words gives 66 and matches, 3 of 5 gives 60 and does not.
+		/// the previous hit. Score is hits times 100 over the longer word count, in integer math,
+		/// and it matches from MatchPercentSimilar on: at the default 65, 4 hits of 6 words gives
+		/// 66 and matches, 3 of 5 gives 60 and does not.
 		/// </summary>
 		bool AreStringsSimilar( string first, string second )
 		{
@@ -273,7 +295,7 @@ namespace MP3Cleaner
 			}
 			temp = firstA.Length>secondA.Length?firstA.Length:secondA.Length;
 			temp = count * 100 / temp;
-			if( 65 <= temp )
+			if( MyConfig.MatchPercentSimilar <= temp )
 				return true;
 
 			return false;
