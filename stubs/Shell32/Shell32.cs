@@ -17,7 +17,7 @@ namespace Shell32
 	{
 		public Folder NameSpace( object vDir )
 		{
-			return new Folder2( (string)vDir );
+			return new Folder( (string)vDir );
 		}
 
 		/// <summary>
