@@ -13,13 +13,21 @@ namespace MP3Cleaner.Tests
 		}
 
 		/// <summary>
+		/// The file name in a file's description, whose first line is "Name:" and the name.
+		/// </summary>
+		private static string NameIn( string description )
+		{
+			return description.Split( '\r', '\n' )[0].Substring( "Name:".Length ).Trim();
+		}
+
+		/// <summary>
 		/// The name of the file logged under the first Deleted line.
 		/// </summary>
 		private string LoggedAsDeleted()
 		{
 			string[] lines = File.ReadAllLines( "output_music.txt" );
 			int at = Array.FindIndex( lines, line => line.StartsWith( "Deleted" ) );
-			return lines[at + 1].Substring( "Name:".Length ).Trim();
+			return NameIn( lines[at + 1] );
 		}
 
 		[Fact]
@@ -86,11 +94,12 @@ namespace MP3Cleaner.Tests
 				status = Scan( gui );
 			}
 
+			string log = Log();
 			Assert.Equal( 2, Songs().Length );
 			Assert.Contains( "Matches Found: 1", status );
-			Assert.Contains( "Yellow Sun.mp3", Log() );
-			Assert.Contains( "Copy of Yellow Sun (Live).mp3", Log() );
-			Assert.DoesNotContain( "Deleted", Log() );
+			Assert.Contains( "Yellow Sun.mp3", log );
+			Assert.Contains( "Copy of Yellow Sun (Live).mp3", log );
+			Assert.DoesNotContain( "Deleted", log );
 		}
 
 		[Theory]
@@ -105,10 +114,7 @@ namespace MP3Cleaner.Tests
 			WhenOpen( "Possible Match Found", delegate( Form dialog )
 			{
 				if( null != shown )
-				{
-					string file = Find<RichTextBox>( dialog, shown ).Text;
-					deleted = file.Substring( "Name:".Length, file.IndexOf( "\r\n" ) - "Name:".Length ).Trim();
-				}
+					deleted = NameIn( Find<RichTextBox>( dialog, shown ).Text );
 				Find<Button>( dialog, button ).PerformClick();
 			} );
 

@@ -79,6 +79,17 @@ namespace MP3Cleaner.Tests
 		}
 
 		/// <summary>
+		/// The first open window that fits, or null.
+		/// </summary>
+		private static Form OpenWindow( Predicate<Form> fits )
+		{
+			foreach( Form form in Application.OpenForms )
+				if( fits( form ) )
+					return form;
+			return null;
+		}
+
+		/// <summary>
 		/// Once a window with this title is open, hands it to the action, on this thread.
 		/// </summary>
 		protected static void WhenOpen( string title, Action<Form> action )
@@ -87,13 +98,11 @@ namespace MP3Cleaner.Tests
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
-				foreach( Form form in Application.OpenForms )
-					if( form.Text == title && form.Visible )
-					{
-						timer.Dispose();
-						action( form );
-						return;
-					}
+				Form form = OpenWindow( window => window.Text == title && window.Visible );
+				if( null == form )
+					return;
+				timer.Dispose();
+				action( form );
 			};
 			timer.Start();
 		}
@@ -119,10 +128,7 @@ namespace MP3Cleaner.Tests
 		protected static GUIStatus Start( GUI gui )
 		{
 			Find<Button>( gui, "btStart" ).PerformClick();
-			foreach( Form form in Application.OpenForms )
-				if( form is GUIStatus )
-					return (GUIStatus)form;
-			throw new InvalidOperationException( "no status window" );
+			return (GUIStatus)OpenWindow( window => window is GUIStatus );
 		}
 
 		/// <summary>
