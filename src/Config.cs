@@ -36,11 +36,12 @@ namespace MP3Cleaner
       /// </summary>
       public void LoadConfig()
       {
+         StreamReader myStream = null;
          try{
 
             // A relative name, so the file is looked up in the current working directory, not
             // beside the executable.
-            StreamReader myStream = new StreamReader("config.cfg");
+            myStream = new StreamReader("config.cfg");
 
             // An empty file gives the same defaults as a missing one.
             if(-1 == myStream.Peek()){
@@ -82,6 +83,9 @@ namespace MP3Cleaner
             }
             myStream.Close();
          }catch(Exception){
+            // A short or malformed file was opened, so it is closed for SaveConfig to rewrite.
+            if(null != myStream)
+               myStream.Close();
             //
             // No Config File
             //

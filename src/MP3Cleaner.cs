@@ -28,7 +28,16 @@ namespace MP3Cleaner
 
 		public void Run(  )
 		{
-			ProccessDir( MyConfig.DirName );
+			try
+			{
+				ProccessDir( MyConfig.DirName );
+			}
+			catch( Exception e )
+			{
+				// A missing folder, or a file that can't be read or deleted, ends the scan with its
+				// message in the status window, where it would otherwise end the program.
+				MyGUIStatus.SetStatusInfo( e.Message );
+			}
 		}
 
 		public void Stop()
@@ -54,90 +63,98 @@ namespace MP3Cleaner
             string outputFileName = dirName.Substring( (dirName.LastIndexOf(Path.DirectorySeparatorChar) + 1) );
             outputFileName = "output_" + outputFileName + ".txt";
             StreamWriter sw = new StreamWriter( outputFileName, false );
+            try
+            {
 			
-			DirectoryInfo di = new DirectoryInfo( dirName );
-			FileInfo[] info = di.GetFiles("*.mp3");
+				DirectoryInfo di = new DirectoryInfo( dirName );
+				FileInfo[] info = di.GetFiles("*.mp3");
 			
-			MyGUIStatus.SetProgressRange( info.Length );
-            time = System.Environment.TickCount;
-            totalF = info.Length;
+				MyGUIStatus.SetProgressRange( info.Length );
+                time = System.Environment.TickCount;
+                totalF = info.Length;
 
-			KeepGoing = true;
+				KeepGoing = true;
 
-			for( int i = 0; i < info.Length; i ++ )
-			{
-				// This slot was cleared when the file was deleted as an inner file, so it is
-				// neither compared nor counted in the progress bar.
-				if( null == info[i] )
-					continue;
-				first = ShellID3TagReader.ReadID3Tags( info[i].FullName );
-				MyGUIStatus.StepProgress();
-				MyGUIStatus.SetStatusInfo( "Processing:\r\n\r\n" + first );
-
-				for( int j = i + 1; j < info.Length; j ++ )
+				for( int i = 0; i < info.Length; i ++ )
 				{
-					if( false == KeepGoing )
-					{
-						MyGUIStatus.SetDone(totalF, totalM, ((System.Environment.TickCount - time)/1000) );
-						sw.Flush();
-						sw.Close();
-						return;
-					}
-
-					if( null == info[j])
+					// This slot was cleared when the file was deleted as an inner file, so it is
+					// neither compared nor counted in the progress bar.
+					if( null == info[i] )
 						continue;
-					second = ShellID3TagReader.ReadID3Tags( info[j].FullName );
+					first = ShellID3TagReader.ReadID3Tags( info[i].FullName );
+					MyGUIStatus.StepProgress();
+					MyGUIStatus.SetStatusInfo( "Processing:\r\n\r\n" + first );
 
-					// 0 means no match and -1 means keep both; neither deletes anything.
-					action = CompareFiles( first, second );
-
-					// Notify-only logs and counts the match, and both files stay.
-					if( MyConfig.NotifyOnly && 0 < action )
+					for( int j = i + 1; j < info.Length; j ++ )
 					{
-						sw.WriteLine( "============================" );
-						sw.WriteLine( first );
-						sw.WriteLine( "Matches---------------------" );
-						sw.WriteLine( second );
-						sw.WriteLine( "============================\r\n" );
-						totalM ++;
-						continue;
-					}
+						if( false == KeepGoing )
+						{
+							MyGUIStatus.SetDone(totalF, totalM, ((System.Environment.TickCount - time)/1000) );
+							sw.Flush();
+							sw.Close();
+							return;
+						}
+
+						if( null == info[j])
+							continue;
+						second = ShellID3TagReader.ReadID3Tags( info[j].FullName );
+
+						// 0 means no match and -1 means keep both; neither deletes anything.
+						action = CompareFiles( first, second );
+
+						// Notify-only logs and counts the match, and both files stay.
+						if( MyConfig.NotifyOnly && 0 < action )
+						{
+							sw.WriteLine( "============================" );
+							sw.WriteLine( first );
+							sw.WriteLine( "Matches---------------------" );
+							sw.WriteLine( second );
+							sw.WriteLine( "============================\r\n" );
+							totalM ++;
+							continue;
+						}
 					
-					// 2 deletes the outer file, so the inner loop must stop: every further
-					// comparison would be against a file that is gone.
-					if( 2 == action )
-					{
-						sw.WriteLine( "============================" );
-						sw.WriteLine( second );
-						sw.WriteLine( "Deleted---------------------" );
-						sw.WriteLine( first );
-						sw.WriteLine( "============================\r\n" );
-						info[i].Delete();
-						info[i] = null;
-						totalM ++;
-						break;
-					}
-					else if( 1 == action )
-					{
-						// 1 deletes the inner file; the outer file stays and is compared with the
-						// rest.
-						sw.WriteLine( "============================" );
-						sw.WriteLine( first );
-						sw.WriteLine( "Deleted---------------" );
-						sw.WriteLine( second );
-						sw.WriteLine( "============================\r\n" );
-						info[j].Delete();
-						info[j] = null;
-						totalM ++;
+						// 2 deletes the outer file, so the inner loop must stop: every further
+						// comparison would be against a file that is gone.
+						if( 2 == action )
+						{
+							sw.WriteLine( "============================" );
+							sw.WriteLine( second );
+							sw.WriteLine( "Deleted---------------------" );
+							sw.WriteLine( first );
+							sw.WriteLine( "============================\r\n" );
+							info[i].Delete();
+							info[i] = null;
+							totalM ++;
+							break;
+						}
+						else if( 1 == action )
+						{
+							// 1 deletes the inner file; the outer file stays and is compared with the
+							// rest.
+							sw.WriteLine( "============================" );
+							sw.WriteLine( first );
+							sw.WriteLine( "Deleted---------------" );
+							sw.WriteLine( second );
+							sw.WriteLine( "============================\r\n" );
+							info[j].Delete();
+							info[j] = null;
+							totalM ++;
+						}
+
 					}
 
 				}
+                MyGUIStatus.SetDone(totalF, totalM, ((System.Environment.TickCount - time)/1000) );
 
-			}
-            MyGUIStatus.SetDone(totalF, totalM, ((System.Environment.TickCount - time)/1000) );
-
-            sw.Flush();
-            sw.Close();
+                sw.Flush();
+                sw.Close();
+            }
+            finally
+            {
+                // Also where the scan throws, so the log keeps what it was given and its file is freed.
+                sw.Close();
+            }
             
 		}
 

@@ -148,6 +148,24 @@ namespace MP3Cleaner.Tests
 			Assert.Equal( "", Log() );
 		}
 
+		[Fact]
+		public void AMissingFolderIsShownInTheStatusAndTheLogClosed()
+		{
+			Directory.Delete( Music );
+			bool closed;
+
+			using( GUI gui = OpenMainWindow( "1 1 1 1 1 65 0 0 0 0 0" ) )
+			{
+				GUIStatus status = Start( gui );
+				RichTextBox text = Find<RichTextBox>( status, "tbStatus" );
+				PumpUntil( delegate { return text.Text.Contains( Music ); } );
+				closed = LogClosed();
+				Find<Button>( status, "btCancel" ).PerformClick();
+			}
+
+			Assert.True( closed );
+		}
+
 		private static bool LogClosed()
 		{
 			try
