@@ -29,7 +29,7 @@ namespace MP3Cleaner
       private System.Windows.Forms.CheckBox cbDeleteSongTitle;
       private System.Windows.Forms.CheckBox cbDeleteAlbumTrack;
       private System.Windows.Forms.CheckBox cbDeleteSimilar;
-      private System.Windows.Forms.RadioButton rbPrompOnly;
+      private System.Windows.Forms.RadioButton rbNotifyOnly;
       private System.Windows.Forms.RadioButton rbAllowDelete;
       private System.Windows.Forms.Button btStart;
      private System.Windows.Forms.Label label2;
@@ -124,7 +124,7 @@ namespace MP3Cleaner
             this.cbDeleteFileName = new System.Windows.Forms.CheckBox();
             this.cbDeleteFileSize = new System.Windows.Forms.CheckBox();
             this.rbAllowDelete = new System.Windows.Forms.RadioButton();
-            this.rbPrompOnly = new System.Windows.Forms.RadioButton();
+            this.rbNotifyOnly = new System.Windows.Forms.RadioButton();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.tbDirectory = new System.Windows.Forms.TextBox();
             this.btDirectoryBrowse = new System.Windows.Forms.Button();
@@ -231,7 +231,7 @@ namespace MP3Cleaner
             this.Options.Controls.AddRange(new System.Windows.Forms.Control[] {
                                                                                              this.groupBox3,
                                                                                              this.rbAllowDelete,
-                                                                                             this.rbPrompOnly});
+                                                                                             this.rbNotifyOnly});
             this.Options.Location = new System.Drawing.Point(192, 8);
             this.Options.Name = "Options";
             this.Options.Size = new System.Drawing.Size(184, 240);
@@ -293,14 +293,14 @@ namespace MP3Cleaner
             this.rbAllowDelete.Text = "On Match Allow Delete";
             this.rbAllowDelete.CheckedChanged += new System.EventHandler(this.rbAllowDelete_CheckedChanged);
             // 
-            // rbPrompOnly
+            // rbNotifyOnly
             // 
-            this.rbPrompOnly.Location = new System.Drawing.Point(16, 24);
-            this.rbPrompOnly.Name = "rbPrompOnly";
-            this.rbPrompOnly.Size = new System.Drawing.Size(152, 24);
-            this.rbPrompOnly.TabIndex = 0;
-            this.rbPrompOnly.Text = "On Match Notify Only";
-            this.rbPrompOnly.CheckedChanged += new System.EventHandler(this.rbPrompOnly_CheckedChanged);
+            this.rbNotifyOnly.Location = new System.Drawing.Point(16, 24);
+            this.rbNotifyOnly.Name = "rbNotifyOnly";
+            this.rbNotifyOnly.Size = new System.Drawing.Size(152, 24);
+            this.rbNotifyOnly.TabIndex = 0;
+            this.rbNotifyOnly.Text = "On Match Notify Only";
+            this.rbNotifyOnly.CheckedChanged += new System.EventHandler(this.rbNotifyOnly_CheckedChanged);
             // 
             // groupBox2
             // 
@@ -446,7 +446,7 @@ namespace MP3Cleaner
       /// These handlers do not look at the sender's state, so they run whenever either radio button
       /// changes.
       /// </summary>
-      private void rbPrompOnly_CheckedChanged(object sender, System.EventArgs e)
+      private void rbNotifyOnly_CheckedChanged(object sender, System.EventArgs e)
       {
          // Notify-only never deletes, so the prompt choices are greyed out.
          cbDeleteFileName.Enabled = false;
@@ -493,7 +493,7 @@ namespace MP3Cleaner
 
          // In notify-only mode, all prompt flags are stored as false, whatever the greyed-out
          // boxes show.
-         if(rbPrompOnly.Checked){
+         if(rbNotifyOnly.Checked){
             MyConfig.DelPromptFileName = false;
             MyConfig.DelPromptFileSize = false;
             MyConfig.DelPromptSongTitle = false;
@@ -519,7 +519,7 @@ namespace MP3Cleaner
          MyConfig.MatchSimilar = cbSimilarFileNames.Checked;
 
          MyConfig.DirName = tbDirectory.Text;
-         MyConfig.NotifyOnly = rbPrompOnly.Checked;
+         MyConfig.NotifyOnly = rbNotifyOnly.Checked;
 
          return MyConfig;
       }

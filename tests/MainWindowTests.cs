@@ -48,7 +48,7 @@ namespace MP3Cleaner.Tests
 				Find<CheckBox>( gui, "cbSimilarFileNames" ).Checked = true;
 				Assert.True( Find<NumericUpDown>( gui, "percentWordsMatching" ).Enabled );
 
-				Find<RadioButton>( gui, "rbPrompOnly" ).Checked = true;
+				Find<RadioButton>( gui, "rbNotifyOnly" ).Checked = true;
 				Assert.False( Find<CheckBox>( gui, "cbDeleteSimilar" ).Enabled );
 				Find<RadioButton>( gui, "rbAllowDelete" ).Checked = true;
 				Assert.True( Find<CheckBox>( gui, "cbDeleteSimilar" ).Enabled );

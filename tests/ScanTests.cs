@@ -90,7 +90,7 @@ namespace MP3Cleaner.Tests
 			string status;
 			using( GUI gui = OpenMainWindow( "1 1 1 1 1 65 1 1 1 1 1" ) )
 			{
-				Find<RadioButton>( gui, "rbPrompOnly" ).Checked = true;
+				Find<RadioButton>( gui, "rbNotifyOnly" ).Checked = true;
 				status = Scan( gui );
 			}
 
