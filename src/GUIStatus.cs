@@ -110,10 +110,10 @@ namespace MP3Cleaner
 		{
 			MyMP3Cleaner = new MP3Cleaner( Config, this );
 
-			System.Threading.ThreadStart myMP3CleanerTreadStart =  // define the callback
+			System.Threading.ThreadStart myMP3CleanerThreadStart =  // define the callback
 				new System.Threading.ThreadStart(MyMP3Cleaner.Run);
 			System.Threading.Thread myMP3CleanerThread =           // Create thread and name it.
-				new System.Threading.Thread(myMP3CleanerTreadStart);
+				new System.Threading.Thread(myMP3CleanerThreadStart);
 			myMP3CleanerThread.IsBackground = true;    // So it ends with the program
 			myMP3CleanerThread.Start();                // Start the thread
 

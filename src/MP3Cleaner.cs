@@ -30,7 +30,7 @@ namespace MP3Cleaner
 		{
 			try
 			{
-				ProccessDir( MyConfig.DirName );
+				ProcessDir( MyConfig.DirName );
 			}
 			catch( Exception e )
 			{
@@ -51,7 +51,7 @@ namespace MP3Cleaner
 		/// Compares each file with every later one in this folder only. A deleted file's slot is
 		/// set to null so no later pass reads it.
 		/// </summary>
-		public void ProccessDir( string dirName )
+		public void ProcessDir( string dirName )
 		{
             int action = 0;
 			MP3File first, second;
