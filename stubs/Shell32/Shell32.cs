@@ -10,24 +10,24 @@ namespace Shell32
 {
 	public interface Shell
 	{
-		Folder NameSpace( object vDir );
+		Folder NameSpace( object dir );
 	}
 
 	public class ShellClass : Shell
 	{
-		public Folder NameSpace( object vDir )
+		public Folder NameSpace( object dir )
 		{
-			return new Folder( (string)vDir );
+			return new Folder( (string)dir );
 		}
 
 		/// <summary>
 		/// Shows a folder picker with this title; null when the user cancels.
 		/// </summary>
-		public Folder BrowseForFolder( int Hwnd, string Title, int Options, object RootFolder )
+		public Folder BrowseForFolder( int hwnd, string title, int options, object rootFolder )
 		{
 			using( FolderBrowserDialog dialog = new FolderBrowserDialog() )
 			{
-				dialog.Description = Title;
+				dialog.Description = title;
 				if( DialogResult.OK != dialog.ShowDialog() )
 					return null;
 				return new Folder2( dialog.SelectedPath );
@@ -47,9 +47,9 @@ namespace Shell32
 		/// <summary>
 		/// The item for the file of this name in this folder, or null where there is none.
 		/// </summary>
-		public FolderItem ParseName( string bName )
+		public FolderItem ParseName( string name )
 		{
-			string file = System.IO.Path.Combine( path, bName );
+			string file = System.IO.Path.Combine( path, name );
 			if( !File.Exists( file ) )
 				return null;
 			return new FolderItem( file );
@@ -60,13 +60,13 @@ namespace Shell32
 		/// 22 bit rate; "" for any other column, or where the file has no such tag or its tags
 		/// can't be read. The file is read once per item.
 		/// </summary>
-		public string GetDetailsOf( object vItem, int iColumn )
+		public string GetDetailsOf( object item, int column )
 		{
-			FolderItem item = (FolderItem)vItem;
-			if( null == item.Details )
-				item.Details = ReadDetails( item.Path );
+			FolderItem folderItem = (FolderItem)item;
+			if( null == folderItem.Details )
+				folderItem.Details = ReadDetails( folderItem.Path );
 			string detail;
-			return item.Details.TryGetValue( iColumn, out detail ) ? detail : "";
+			return folderItem.Details.TryGetValue( column, out detail ) ? detail : "";
 		}
 
 		private static Dictionary<int, string> ReadDetails( string path )
